@@ -1,4 +1,8 @@
+using System;
 using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using System.Windows.Forms;
 
 namespace Network_Real_Time_Diagnosis
 {
@@ -19,6 +23,19 @@ namespace Network_Real_Time_Diagnosis
                 new IpStatus(){ OnState=1,  StatusName="关闭"}
             };
             return ipStatuses;
+        }
+    }
+
+    /// <summary>
+    /// Cell of the 状态 column: turns the chosen StatusName back into its OnState, which Mono's
+    /// DataGridViewComboBoxCell does not do for a DisplayMember/ValueMember pair.
+    /// </summary>
+    public class IpStatusCell : DataGridViewComboBoxCell
+    {
+        public override object ParseFormattedValue(object formattedValue, DataGridViewCellStyle cellStyle, TypeConverter formattedValueTypeConverter, TypeConverter valueTypeConverter)
+        {
+            IpStatus status = IpStatus.GetIpStatuses().FirstOrDefault(x => x.StatusName == Convert.ToString(formattedValue));
+            return status != null ? status.OnState : base.ParseFormattedValue(formattedValue, cellStyle, formattedValueTypeConverter, valueTypeConverter);
         }
     }
 }

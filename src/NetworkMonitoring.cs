@@ -172,7 +172,7 @@ namespace Network_Real_Time_Diagnosis
             dataGridView_Address.AutoGenerateColumns = false;//自动增加的列出现在最后一列方法
             dataGridView_Address.Columns.AddRange(new DataGridViewColumn[]
             { new DataGridViewTextBoxColumn            { DataPropertyName = "IpAddr",HeaderText = "诊断地址" },
-                new DataGridViewComboBoxColumn { DataPropertyName = "OnState",HeaderText = "状态",DataSource = IpStatus.GetIpStatuses(),ValueMember = "OnState",DisplayMember = "StatusName" },
+                new DataGridViewComboBoxColumn { CellTemplate = new IpStatusCell(), DataPropertyName = "OnState",HeaderText = "状态",DataSource = IpStatus.GetIpStatuses(),ValueMember = "OnState",DisplayMember = "StatusName" },
                 new DataGridViewTextBoxColumn{ DataPropertyName = "Remarks",HeaderText = "备注" },
                 new DataGridViewTextBoxColumn{ DataPropertyName = "StatusUnblocked",HeaderText = "畅通" },
                 new DataGridViewTextBoxColumn{ DataPropertyName = "GeneralState",HeaderText = "一般" },
@@ -403,6 +403,7 @@ namespace Network_Real_Time_Diagnosis
                         textBox_NumUp.Enabled = false;
 
                         MonitorTime = Convert.ToString(DateTime.Now);
+                        _interval = Convert.ToInt32(textBox_Frequency.Text) * 1000;//组频率
 
                         foreach (DataGridViewRow dgvr in this.dataGridView_Address.Rows)//在新开始前清除以前数据
                         {
@@ -935,7 +936,7 @@ namespace Network_Real_Time_Diagnosis
             {
                 for (int ipge = 0; ipge < dataGridView_Address.Rows.Count - 1; ipge++)
                 {
-                    Out.WriteLine(dataGridView_Address.Rows[ipge].Cells[0].Value.ToString() + "\t" + dataGridView_Address.Rows[ipge].Cells[1].Value.ToString() + "\t" + dataGridView_Address.Rows[ipge].Cells[2].Value.ToString());
+                    Out.WriteLine(dataGridView_Address.Rows[ipge].Cells[0].Value.ToString() + "\t" + dataGridView_Address.Rows[ipge].Cells[1].Value.ToString() + "\t" + Convert.ToString(dataGridView_Address.Rows[ipge].Cells[2].Value));
                 }
             }
             else if (WriteDefault == 1)
@@ -979,7 +980,7 @@ namespace Network_Real_Time_Diagnosis
                     textBox_CMD.Text = file.Substring(0, file.IndexOf(Environment.NewLine));
                     file = Number.Substring((Number.LastIndexOf("端口=") + 3));
                     textBox_Port.Text = file.Substring(0, file.IndexOf(Environment.NewLine));
-                    file = Number.Substring((Number.LastIndexOf("地址组=" + "\r\n") + 6));
+                    file = Number.Substring((Number.LastIndexOf("地址组=" + Environment.NewLine) + 4 + Environment.NewLine.Length));
                     ReadOutToDataGridView(file);
                     if (dataGridView_Address.Rows.Count >= 22)
                     {
@@ -1011,8 +1012,8 @@ namespace Network_Real_Time_Diagnosis
 
         private void ReadOutToDataGridView(string dgv_all)//ReadOut数据加载进dataGridView
         {
-            int rows = dgv_all.Split('\r').Length - 1;
-            string[] file = dgv_all.Split(new string[] { "\r\n" }, StringSplitOptions.None);
+            int rows = dgv_all.Split('\n').Length - 1;
+            string[] file = dgv_all.Split(new string[] { "\r\n", "\n" }, StringSplitOptions.None);
             DataTableAll.Rows.Clear();
             for (int a = 0; a < rows; a++)
             {
@@ -1028,7 +1029,12 @@ namespace Network_Real_Time_Diagnosis
                     DataTableAll.Rows.Add(dr1);
                 }
             }
-            dataGridView_Address.DataSource = DataTableAll;//最后加载
+            dataGridView_Address.DataSource = null;//最后加载：逐行填入，Mono 的绑定表格无法新增行
+            dataGridView_Address.Rows.Clear();
+            foreach (DataRow dr in DataTableAll.Rows)
+            {
+                dataGridView_Address.Rows.Add(dr["IpAddr"], dr["OnState"], dr["Remarks"]);
+            }
         }
 
         /// <summary>
@@ -1100,16 +1106,16 @@ namespace Network_Real_Time_Diagnosis
                 {
                     WriteOnOff = 0;
                     string UpdateStrRow = "";//先创建字符，存储上移的行数值
-                    string UpdateStrLine = dataGridView_Address.Rows[RowUpdate].Cells[0].Value.ToString() + "\t" + dataGridView_Address.Rows[RowUpdate].Cells[1].Value.ToString() + "\t" + dataGridView_Address.Rows[RowUpdate].Cells[2].Value.ToString();
+                    string UpdateStrLine = dataGridView_Address.Rows[RowUpdate].Cells[0].Value.ToString() + "\t" + dataGridView_Address.Rows[RowUpdate].Cells[1].Value.ToString() + "\t" + Convert.ToString(dataGridView_Address.Rows[RowUpdate].Cells[2].Value);
                     dataGridView_Address.Rows.RemoveAt(RowUpdate);//删除指定上移行
                     for (int upface = 0; upface < RowUpdate - 1; upface++)//逐行读取上方及自身以上部分至字符
                     {
-                        UpdateStrRow = UpdateStrRow + dataGridView_Address.Rows[upface].Cells[0].Value.ToString() + "\t" + dataGridView_Address.Rows[upface].Cells[1].Value.ToString() + "\t" + dataGridView_Address.Rows[upface].Cells[2].Value.ToString() + "\r\n";
+                        UpdateStrRow = UpdateStrRow + dataGridView_Address.Rows[upface].Cells[0].Value.ToString() + "\t" + dataGridView_Address.Rows[upface].Cells[1].Value.ToString() + "\t" + Convert.ToString(dataGridView_Address.Rows[upface].Cells[2].Value) + "\r\n";
                     }
                     UpdateStrRow = UpdateStrRow + UpdateStrLine + "\r\n";//上移行置于上方
                     for (int downface = RowUpdate - 1; downface < dataGridView_Address.Rows.Count - 1; downface++)
                     {
-                        UpdateStrRow = UpdateStrRow + dataGridView_Address.Rows[downface].Cells[0].Value.ToString() + "\t" + dataGridView_Address.Rows[downface].Cells[1].Value.ToString() + "\t" + dataGridView_Address.Rows[downface].Cells[2].Value.ToString() + "\r\n";
+                        UpdateStrRow = UpdateStrRow + dataGridView_Address.Rows[downface].Cells[0].Value.ToString() + "\t" + dataGridView_Address.Rows[downface].Cells[1].Value.ToString() + "\t" + Convert.ToString(dataGridView_Address.Rows[downface].Cells[2].Value) + "\r\n";
                     }
                     ReadOutToDataGridView(UpdateStrRow);
                     dataGridView_Address.CurrentCell = dataGridView_Address[0, RowUpdate - 1];
@@ -1124,16 +1130,16 @@ namespace Network_Real_Time_Diagnosis
                 {
                     WriteOnOff = 0;
                     string UpdateStrRow = "";//先创建字符，存储下移的行数值
-                    string UpdateStrLine = dataGridView_Address.Rows[RowUpdate].Cells[0].Value.ToString() + "\t" + dataGridView_Address.Rows[RowUpdate].Cells[1].Value.ToString() + "\t" + dataGridView_Address.Rows[RowUpdate].Cells[2].Value.ToString();
+                    string UpdateStrLine = dataGridView_Address.Rows[RowUpdate].Cells[0].Value.ToString() + "\t" + dataGridView_Address.Rows[RowUpdate].Cells[1].Value.ToString() + "\t" + Convert.ToString(dataGridView_Address.Rows[RowUpdate].Cells[2].Value);
                     dataGridView_Address.Rows.RemoveAt(RowUpdate);//删除指定下移行
                     for (int upface = 0; upface < RowUpdate + 1; upface++)//逐行读取上方及自身以上部分至字符
                     {
-                        UpdateStrRow = UpdateStrRow + dataGridView_Address.Rows[upface].Cells[0].Value.ToString() + "\t" + dataGridView_Address.Rows[upface].Cells[1].Value.ToString() + "\t" + dataGridView_Address.Rows[upface].Cells[2].Value.ToString() + "\r\n";
+                        UpdateStrRow = UpdateStrRow + dataGridView_Address.Rows[upface].Cells[0].Value.ToString() + "\t" + dataGridView_Address.Rows[upface].Cells[1].Value.ToString() + "\t" + Convert.ToString(dataGridView_Address.Rows[upface].Cells[2].Value) + "\r\n";
                     }
                     UpdateStrRow = UpdateStrRow + UpdateStrLine + "\r\n";//下移行置于下方
                     for (int downface = RowUpdate + 1; downface < dataGridView_Address.Rows.Count - 1; downface++)
                     {
-                        UpdateStrRow = UpdateStrRow + dataGridView_Address.Rows[downface].Cells[0].Value.ToString() + "\t" + dataGridView_Address.Rows[downface].Cells[1].Value.ToString() + "\t" + dataGridView_Address.Rows[downface].Cells[2].Value.ToString() + "\r\n";
+                        UpdateStrRow = UpdateStrRow + dataGridView_Address.Rows[downface].Cells[0].Value.ToString() + "\t" + dataGridView_Address.Rows[downface].Cells[1].Value.ToString() + "\t" + Convert.ToString(dataGridView_Address.Rows[downface].Cells[2].Value) + "\r\n";
                     }
                     ReadOutToDataGridView(UpdateStrRow);
                     dataGridView_Address.CurrentCell = dataGridView_Address[0, RowUpdate + 1];
@@ -1145,14 +1151,19 @@ namespace Network_Real_Time_Diagnosis
 
         private void dataGridView_Address_CellEndEdit(object sender, DataGridViewCellEventArgs e)
         {
+            if (e.RowIndex == dataGridView_Address.NewRowIndex)//Mono 在此事件之后才把新行变为普通行，之前读不到新行的值
+            {
+                BeginInvoke(new DataGridViewCellEventHandler(dataGridView_Address_CellEndEdit), sender, e);
+                return;
+            }
             string CellText = "";
-            CellText = Convert.ToString(dataGridView_Address.Rows[dataGridView_Address.CurrentRow.Index].Cells[0].Value);
+            CellText = Convert.ToString(dataGridView_Address.Rows[e.RowIndex].Cells[0].Value);
             if (ChangeText != CellText)
             {
-                dataGridView_Address.Rows[dataGridView_Address.CurrentRow.Index].Cells[1].Value = 0;
+                dataGridView_Address.Rows[e.RowIndex].Cells[1].Value = 0;
 
             }
-            dataGridView_Address.Rows[dataGridView_Address.CurrentRow.Index].DefaultCellStyle.BackColor = Color.White;
+            dataGridView_Address.Rows[e.RowIndex].DefaultCellStyle.BackColor = Color.White;
 
             foreach (DataGridViewRow dr1 in dataGridView_Address.Rows)
             {
@@ -1173,7 +1184,7 @@ namespace Network_Real_Time_Diagnosis
                     {
                         MessageBox.Show("地址[" + dr1.Cells[0].Value + "]已存在！", "温馨提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         WriteOnOff = 0;
-                        dataGridView_Address.Rows.RemoveAt(dataGridView_Address.CurrentRow.Index);
+                        dataGridView_Address.Rows.RemoveAt(e.RowIndex);
                         WriteOnOff = 1;
                     }
                 }
@@ -1190,7 +1201,7 @@ namespace Network_Real_Time_Diagnosis
             {
                 WriteIn();
             }
-            if (button_Monitor.Text == "停止诊断" & Convert.ToString(dataGridView_Address.Rows[dataGridView_Address.CurrentRow.Index].Cells[0].Value) != "")//数据修改判断
+            if (button_Monitor.Text == "停止诊断" & Convert.ToString(dataGridView_Address.Rows[e.RowIndex].Cells[0].Value) != "")//数据修改判断
             {
                 listBox_Results.Items.Add(DateTime.Now + "\t" + "诊断数据已被修改...");
                 listBox_Results.SelectedIndex = -1;
@@ -1352,8 +1363,10 @@ namespace Network_Real_Time_Diagnosis
         {
             if (WindowState == FormWindowState.Minimized)
             {
+                this.SizeChanged -= NetworkMonitoring_SizeChanged;//Mono 还原途中仍报告最小化，此时不应再次隐藏
                 this.Show();
                 WindowState = FormWindowState.Normal;
+                this.SizeChanged += NetworkMonitoring_SizeChanged;
                 notifyIcon_Tray.Icon = this.Icon;
                 notifyIcon_Tray.Visible = false;
             }
