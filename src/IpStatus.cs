@@ -27,11 +27,17 @@ namespace Network_Real_Time_Diagnosis
     }
 
     /// <summary>
-    /// Cell of the 状态 column: turns the chosen StatusName back into its OnState, which Mono's
-    /// DataGridViewComboBoxCell does not do for a DisplayMember/ValueMember pair.
+    /// Cell of the 状态 column: shows an OnState as its StatusName and turns the chosen StatusName back
+    /// into its OnState, which Mono's DataGridViewComboBoxCell does not do for a DisplayMember/ValueMember pair.
     /// </summary>
     public class IpStatusCell : DataGridViewComboBoxCell
     {
+        protected override object GetFormattedValue(object value, int rowIndex, ref DataGridViewCellStyle cellStyle, TypeConverter valueTypeConverter, TypeConverter formattedValueTypeConverter, DataGridViewDataErrorContexts context)
+        {
+            IpStatus status = IpStatus.GetIpStatuses().FirstOrDefault(x => Convert.ToString(x.OnState) == Convert.ToString(value));
+            return status != null ? status.StatusName : base.GetFormattedValue(value, rowIndex, ref cellStyle, valueTypeConverter, formattedValueTypeConverter, context);
+        }
+
         public override object ParseFormattedValue(object formattedValue, DataGridViewCellStyle cellStyle, TypeConverter formattedValueTypeConverter, TypeConverter valueTypeConverter)
         {
             IpStatus status = IpStatus.GetIpStatuses().FirstOrDefault(x => x.StatusName == Convert.ToString(formattedValue));

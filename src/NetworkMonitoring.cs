@@ -306,6 +306,7 @@ namespace Network_Real_Time_Diagnosis
 
                             Invoke(new MethodInvoker(() =>
                             {
+                                dataGridView_Address.Invalidate();//Mono 改变行颜色后不自行重绘
 
                                 int ExclamatoryColor = 0;//接收器是否报警
                                 int CrossColor = 0;
