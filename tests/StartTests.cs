@@ -15,23 +15,16 @@ namespace Network_Real_Time_Diagnosis.Tests
     public class StartTests : FormTest
     {
         [Test]
-        public void StartOpensTheWindowAndWritesTheDefaults()
+        public void StartFindsNoNewerVersionOpensTheWindowAndWritesTheDefaults()
         {
             Open();
 
             Assert.AreEqual("网络实时诊断 v" + Version + " [All By Privetix Chan]", Form.Text);
+            CollectionAssert.IsEmpty(Messages);
+            CollectionAssert.AreEquivalent(new[] { "data.ryx" }, Directory.GetFiles(Folder).Select(Path.GetFileName));
             StringAssert.Contains(string.Join(Environment.NewLine, "周期数=1", "周期单位=实时", "组频率=1", "阻塞上限=10\t60",
                 "显示诊断结果=True", "地址=127.0.0.1", "频率=1", "次数=30", "CMD=help", "端口=80", "地址组=", ""), DataFile);
             CollectionAssert.IsEmpty(Addresses);
-        }
-
-        [Test]
-        public void UpdateCheckFindsTheSameVersionAndDownloadsNothing()
-        {
-            Open();
-
-            CollectionAssert.IsEmpty(Messages);
-            CollectionAssert.AreEquivalent(new[] { "data.ryx" }, Directory.GetFiles(Folder).Select(Path.GetFileName));
         }
 
         [Test]
@@ -87,7 +80,7 @@ namespace Network_Real_Time_Diagnosis.Tests
             }
             finally
             {
-                Start("kill", "-KILL -- -" + program1.Id, Folder, null).WaitForExit();
+                Start("bash", "-c 'kill -KILL -- -" + program1.Id + "'", Folder, null).WaitForExit();//setsid 之后的整个进程组
                 host.Kill();
             }
         }
