@@ -11,8 +11,6 @@ namespace Network_Real_Time_Diagnosis
         [STAThread]
         static void Main()
         {
-            Application.EnableVisualStyles();
-            Application.SetCompatibleTextRenderingDefault(false);
             Application.Run(new NetworkMonitoring());
         }
     }

@@ -3,7 +3,8 @@
 // path below it), and the IP location services ip-api.com and whois.pconline.com.cn, which look the address
 // up in the ranges of locations.txt beside this program and give the service's failure answer outside them.
 // It answers proxy-style requests ("GET http://host/path HTTP/1.1") on 127.0.0.1 at the port given as the
-// second argument, so that http_proxy=http://127.0.0.1:<port> points the program's WebClient at it.
+// second argument, so that http_proxy=http://127.0.0.1:<port> points the program's WebClient at it, and
+// prints each request line.
 using System;
 using System.IO;
 using System.Linq;
