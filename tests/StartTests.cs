@@ -66,7 +66,7 @@ namespace Network_Real_Time_Diagnosis.Tests
             Process program1 = Start("setsid", "mono 网络实时诊断.exe", app, "http://127.0.0.1:18090");
             try
             {
-                WaitFor(() => File.Exists(Path.Combine(app, "更新说明.txt")), 30000, "the download");
+                WaitFor(() => UpdateMessageShown(""), 30000, "the downloads and the message");
                 Assert.AreEqual(program.Length, new FileInfo(Path.Combine(app, "网络实时诊断.old")).Length);
                 Assert.AreEqual(program.Length + 16, new FileInfo(Path.Combine(app, "网络实时诊断.exe")).Length);
                 Assert.AreEqual("9.9.9.9", File.ReadAllText(Path.Combine(app, "更新说明.txt")));
@@ -74,7 +74,7 @@ namespace Network_Real_Time_Diagnosis.Tests
                 //点击[确定]后经 cmd.exe 重新启动：新进程再次读取版本文件
                 WaitFor(() =>
                 {
-                    Start("bash", "-c 'for w in $(xdotool search --name .); do [ \"$(xdotool getwindowname $w)\" = 温馨提示 ] && xdotool key --window $w Return; done 2> /dev/null'", Folder, null).WaitForExit();
+                    UpdateMessageShown("Return");
                     lock (requests) return requests.Count(x => x != null && x.EndsWith("/UpData.txt")) >= 2;
                 }, 30000, "the restarted program");
             }
@@ -83,6 +83,14 @@ namespace Network_Real_Time_Diagnosis.Tests
                 Start("bash", "-c 'kill -KILL -- -" + program1.Id + "'", Folder, null).WaitForExit();//setsid 之后的整个进程组
                 host.Kill();
             }
+        }
+
+        /// <summary>Whether the updating program shows its 温馨提示 box; presses the key given (if any) on it.</summary>
+        bool UpdateMessageShown(string key)
+        {
+            Process xdotool = Start("bash", "-c 'found=1; for w in $(xdotool search --name . 2> /dev/null); do if [ \"$(xdotool getwindowname $w 2> /dev/null)\" = 温馨提示 ]; then found=0; [ -n \"$0\" ] && xdotool key --window $w $0; fi; done; exit $found' " + (key == "" ? "''" : key), Folder, null);
+            xdotool.WaitForExit();
+            return xdotool.ExitCode == 0;
         }
 
         static Process Start(string file, string arguments, string folder, string proxy)
