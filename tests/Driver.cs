@@ -132,11 +132,15 @@ namespace Network_Real_Time_Diagnosis.Tests
         /// <summary>Edits a cell of the address group: click, edit, commit (new row: row = -1; 状态: 0 or 1).</summary>
         protected void Edit(int column, int row, object value, bool click = true)
         {
+            int index = row < 0 ? Grid.NewRowIndex : row;
             if (click)
             {
-                ClickCell(column, row < 0 ? Grid.NewRowIndex : row);
+                ClickCell(column, index);
             }
-            Grid.CurrentCell = Grid[column, row < 0 ? Grid.NewRowIndex : row];
+            else
+            {
+                Grid.CurrentCell = Grid[column, index];
+            }
             Grid.BeginEdit(true);
             var combo = Grid.EditingControl as ComboBox;
             if (combo != null)
