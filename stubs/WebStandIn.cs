@@ -94,12 +94,13 @@ namespace Network_Real_Time_Diagnosis.Stubs
             {
                 return null;
             }
-            return ranges.FirstOrDefault(x => Number(x[0]) <= Number(ip) && Number(ip) <= Number(x[1]));
+            uint number = Number(address);
+            return ranges.FirstOrDefault(x => Number(System.Net.IPAddress.Parse(x[0])) <= number && number <= Number(System.Net.IPAddress.Parse(x[1])));
         }
 
-        static uint Number(string ip)
+        static uint Number(System.Net.IPAddress address)
         {
-            byte[] bytes = System.Net.IPAddress.Parse(ip).GetAddressBytes();
+            byte[] bytes = address.GetAddressBytes();
             return (uint)(bytes[0] << 24 | bytes[1] << 16 | bytes[2] << 8 | bytes[3]);
         }
     }
