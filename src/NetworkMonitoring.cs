@@ -135,7 +135,12 @@ namespace Network_Real_Time_Diagnosis
                         Application.Exit();
                     }
                     catch
-                    { }
+                    {
+                        if (!File.Exists("网络实时诊断.exe"))//更新失败：还原旧文件
+                        {
+                            File.Move("网络实时诊断.old", "网络实时诊断.exe");
+                        }
+                    }
                 }
             }
             catch
@@ -208,12 +213,14 @@ namespace Network_Real_Time_Diagnosis
             try
             {
 
-                Ping ping = new Ping();
-                PingReply pingReply = ping.Send(ipAddr);
-
-                if (pingReply.Status == IPStatus.Success)
+                using (Ping ping = new Ping())
                 {
-                    isCompleted = true;
+                    PingReply pingReply = ping.Send(ipAddr);
+
+                    if (pingReply.Status == IPStatus.Success)
+                    {
+                        isCompleted = true;
+                    }
                 }
             }
             catch
@@ -359,16 +366,16 @@ namespace Network_Real_Time_Diagnosis
             string AddrLine = "";//定义字符串
             for (int i = 0; i < dataGridView_Address.Rows.Count - 1; i++)
             {
-                if (dataGridView_Address.Rows[i].Cells[0].Value.ToString() != "")
+                if (Convert.ToString(dataGridView_Address.Rows[i].Cells[0].Value) != "")
                 {
-                    if (dataGridView_Address.Rows[i].Cells[1].Value.ToString() == "0")
+                    if (Convert.ToString(dataGridView_Address.Rows[i].Cells[1].Value) == "0")
                     {
                         AddrLine = (AddrLine + dataGridView_Address.Rows[i].Cells[0].Value.ToString()) + ",";
                     }
                 }
             }
 
-            AddrLine = AddrLine.Substring(0, AddrLine.Length - 1);
+            AddrLine = AddrLine.Substring(0, Math.Max(AddrLine.Length - 1, 0));//全部关闭时为空
             if (!string.IsNullOrWhiteSpace(AddrLine))
             {
                 var ipaddrs = AddrLine.Split(',');
@@ -418,7 +425,7 @@ namespace Network_Real_Time_Diagnosis
                         dataGridView_Address[5, dataGridView_Address.Rows.Count - 1].Value = "";//防止最后增值归零时闪现行首三角
                         dataGridView_Address.CurrentCell = dataGridView_Address[0, dataGridView_Address.Rows.Count - 1];//防止最后增值归零时闪现行首三角
 
-                        _ipAddrs = GetIpAddrs();//组方法
+                        _ipAddrs = GetIpAddrs() ?? new BindingList<IPAddress>();//组方法，无开启地址时为空组
                         TimeUpi = 0;//周期清零
                         TimeUpj = 0;
 
@@ -494,9 +501,9 @@ namespace Network_Real_Time_Diagnosis
                         listBox_Results.Items.Add("");
                         for (int i = 0; i < dataGridView_Address.Rows.Count - 1; i++)
                         {
-                            if (dataGridView_Address.Rows[i].Cells[1].Value.ToString() == "0")
+                            if (Convert.ToString(dataGridView_Address.Rows[i].Cells[1].Value) == "0")
                             {
-                                listBox_Results.Items.Add("地址：" + dataGridView_Address.Rows[i].Cells[0].Value.ToString() + "\t" + "[" + dataGridView_Address.Rows[i].Cells[3].Value.ToString() + "]畅通" + " \t" + "[" + dataGridView_Address.Rows[i].Cells[4].Value.ToString() + "]一般" + " \t" + "[" + dataGridView_Address.Rows[i].Cells[5].Value.ToString() + "]堵塞");
+                                listBox_Results.Items.Add("地址：" + Convert.ToString(dataGridView_Address.Rows[i].Cells[0].Value) + "\t" + "[" + dataGridView_Address.Rows[i].Cells[3].Value.ToString() + "]畅通" + " \t" + "[" + dataGridView_Address.Rows[i].Cells[4].Value.ToString() + "]一般" + " \t" + "[" + dataGridView_Address.Rows[i].Cells[5].Value.ToString() + "]堵塞");
                             }
                         }
                         listBox_Results.Items.Add("");
@@ -589,6 +596,7 @@ namespace Network_Real_Time_Diagnosis
             string result;
             Ping ps = new Ping();
             PingReply reply = ps.Send(IPs);
+            ps.Dispose();
             if (reply.Status == IPStatus.Success)
             {
                 var sb = new StringBuilder();
@@ -720,6 +728,7 @@ namespace Network_Real_Time_Diagnosis
             }
             else if (but_PingNStart.Text == "Ping ■")
             {
+                Process.Start(new ProcessStartInfo("taskkill.exe", "/F /T /PID " + proCMD.Id) { CreateNoWindow = true, UseShellExecute = false }).WaitForExit();//结束 CMD 及其仍在运行的命令
                 proCMD.Close();
 
                 listBox_Results.Items.Add(System.DateTime.Now + "\t" + "ping -n " + textBox_PingNum.Text + " " + textBox_Address.Text + "\t" + "手动终止。");
@@ -759,6 +768,7 @@ namespace Network_Real_Time_Diagnosis
             else if (but_TracertStart.Text == "Tracert ■")
             {
                 Tr = 0;
+                Process.Start(new ProcessStartInfo("taskkill.exe", "/F /T /PID " + proCMD.Id) { CreateNoWindow = true, UseShellExecute = false }).WaitForExit();//结束 CMD 及其仍在运行的命令
                 proCMD.Close();
 
                 listBox_Results.Items.Add(System.DateTime.Now + "\t" + "tracert -d " + textBox_Address.Text + "\t" + "手动终止。");
@@ -898,7 +908,7 @@ namespace Network_Real_Time_Diagnosis
         {
             if ((e.Control == true) && (e.KeyCode == Keys.C))
             {
-                if (listBox_Results.SelectedIndex > 0)//listbox控制不能为空复制，否则异常
+                if (listBox_Results.SelectedIndex >= 0)//listbox控制不能为空复制，否则异常
                 {
                     String str = "";
                     for (int i = 0; i < listBox_Results.SelectedItems.Count; i++)
@@ -937,7 +947,7 @@ namespace Network_Real_Time_Diagnosis
             {
                 for (int ipge = 0; ipge < dataGridView_Address.Rows.Count - 1; ipge++)
                 {
-                    Out.WriteLine(dataGridView_Address.Rows[ipge].Cells[0].Value.ToString() + "\t" + dataGridView_Address.Rows[ipge].Cells[1].Value.ToString() + "\t" + Convert.ToString(dataGridView_Address.Rows[ipge].Cells[2].Value));
+                    Out.WriteLine(Convert.ToString(dataGridView_Address.Rows[ipge].Cells[0].Value) + "\t" + Convert.ToString(dataGridView_Address.Rows[ipge].Cells[1].Value) + "\t" + Convert.ToString(dataGridView_Address.Rows[ipge].Cells[2].Value));
                 }
             }
             else if (WriteDefault == 1)
@@ -1107,16 +1117,16 @@ namespace Network_Real_Time_Diagnosis
                 {
                     WriteOnOff = 0;
                     string UpdateStrRow = "";//先创建字符，存储上移的行数值
-                    string UpdateStrLine = dataGridView_Address.Rows[RowUpdate].Cells[0].Value.ToString() + "\t" + dataGridView_Address.Rows[RowUpdate].Cells[1].Value.ToString() + "\t" + Convert.ToString(dataGridView_Address.Rows[RowUpdate].Cells[2].Value);
+                    string UpdateStrLine = Convert.ToString(dataGridView_Address.Rows[RowUpdate].Cells[0].Value) + "\t" + Convert.ToString(dataGridView_Address.Rows[RowUpdate].Cells[1].Value) + "\t" + Convert.ToString(dataGridView_Address.Rows[RowUpdate].Cells[2].Value);
                     dataGridView_Address.Rows.RemoveAt(RowUpdate);//删除指定上移行
                     for (int upface = 0; upface < RowUpdate - 1; upface++)//逐行读取上方及自身以上部分至字符
                     {
-                        UpdateStrRow = UpdateStrRow + dataGridView_Address.Rows[upface].Cells[0].Value.ToString() + "\t" + dataGridView_Address.Rows[upface].Cells[1].Value.ToString() + "\t" + Convert.ToString(dataGridView_Address.Rows[upface].Cells[2].Value) + "\r\n";
+                        UpdateStrRow = UpdateStrRow + Convert.ToString(dataGridView_Address.Rows[upface].Cells[0].Value) + "\t" + Convert.ToString(dataGridView_Address.Rows[upface].Cells[1].Value) + "\t" + Convert.ToString(dataGridView_Address.Rows[upface].Cells[2].Value) + "\r\n";
                     }
                     UpdateStrRow = UpdateStrRow + UpdateStrLine + "\r\n";//上移行置于上方
                     for (int downface = RowUpdate - 1; downface < dataGridView_Address.Rows.Count - 1; downface++)
                     {
-                        UpdateStrRow = UpdateStrRow + dataGridView_Address.Rows[downface].Cells[0].Value.ToString() + "\t" + dataGridView_Address.Rows[downface].Cells[1].Value.ToString() + "\t" + Convert.ToString(dataGridView_Address.Rows[downface].Cells[2].Value) + "\r\n";
+                        UpdateStrRow = UpdateStrRow + Convert.ToString(dataGridView_Address.Rows[downface].Cells[0].Value) + "\t" + Convert.ToString(dataGridView_Address.Rows[downface].Cells[1].Value) + "\t" + Convert.ToString(dataGridView_Address.Rows[downface].Cells[2].Value) + "\r\n";
                     }
                     ReadOutToDataGridView(UpdateStrRow);
                     dataGridView_Address.CurrentCell = dataGridView_Address[0, RowUpdate - 1];
@@ -1131,16 +1141,16 @@ namespace Network_Real_Time_Diagnosis
                 {
                     WriteOnOff = 0;
                     string UpdateStrRow = "";//先创建字符，存储下移的行数值
-                    string UpdateStrLine = dataGridView_Address.Rows[RowUpdate].Cells[0].Value.ToString() + "\t" + dataGridView_Address.Rows[RowUpdate].Cells[1].Value.ToString() + "\t" + Convert.ToString(dataGridView_Address.Rows[RowUpdate].Cells[2].Value);
+                    string UpdateStrLine = Convert.ToString(dataGridView_Address.Rows[RowUpdate].Cells[0].Value) + "\t" + Convert.ToString(dataGridView_Address.Rows[RowUpdate].Cells[1].Value) + "\t" + Convert.ToString(dataGridView_Address.Rows[RowUpdate].Cells[2].Value);
                     dataGridView_Address.Rows.RemoveAt(RowUpdate);//删除指定下移行
                     for (int upface = 0; upface < RowUpdate + 1; upface++)//逐行读取上方及自身以上部分至字符
                     {
-                        UpdateStrRow = UpdateStrRow + dataGridView_Address.Rows[upface].Cells[0].Value.ToString() + "\t" + dataGridView_Address.Rows[upface].Cells[1].Value.ToString() + "\t" + Convert.ToString(dataGridView_Address.Rows[upface].Cells[2].Value) + "\r\n";
+                        UpdateStrRow = UpdateStrRow + Convert.ToString(dataGridView_Address.Rows[upface].Cells[0].Value) + "\t" + Convert.ToString(dataGridView_Address.Rows[upface].Cells[1].Value) + "\t" + Convert.ToString(dataGridView_Address.Rows[upface].Cells[2].Value) + "\r\n";
                     }
                     UpdateStrRow = UpdateStrRow + UpdateStrLine + "\r\n";//下移行置于下方
                     for (int downface = RowUpdate + 1; downface < dataGridView_Address.Rows.Count - 1; downface++)
                     {
-                        UpdateStrRow = UpdateStrRow + dataGridView_Address.Rows[downface].Cells[0].Value.ToString() + "\t" + dataGridView_Address.Rows[downface].Cells[1].Value.ToString() + "\t" + Convert.ToString(dataGridView_Address.Rows[downface].Cells[2].Value) + "\r\n";
+                        UpdateStrRow = UpdateStrRow + Convert.ToString(dataGridView_Address.Rows[downface].Cells[0].Value) + "\t" + Convert.ToString(dataGridView_Address.Rows[downface].Cells[1].Value) + "\t" + Convert.ToString(dataGridView_Address.Rows[downface].Cells[2].Value) + "\r\n";
                     }
                     ReadOutToDataGridView(UpdateStrRow);
                     dataGridView_Address.CurrentCell = dataGridView_Address[0, RowUpdate + 1];
@@ -1219,9 +1229,9 @@ namespace Network_Real_Time_Diagnosis
                             listBox_Results.Items.Add("2秒后开始诊断...");
                             listBox_Results.SelectedIndex = -1;
                             listBox_Results.SelectedIndex = listBox_Results.Items.Count - 1;
-                            Thread.Sleep(2000);
-                            button_Monitor.PerformClick();
                         }));
+                        Thread.Sleep(2000);
+                        Invoke(new MethodInvoker(() => button_Monitor.PerformClick()));
                     }).Start();
                 }
             }
@@ -1405,6 +1415,7 @@ namespace Network_Real_Time_Diagnosis
             }
             else if (but_CMD.Text == "CMD ■")
             {
+                Process.Start(new ProcessStartInfo("taskkill.exe", "/F /T /PID " + proCMD.Id) { CreateNoWindow = true, UseShellExecute = false }).WaitForExit();//结束 CMD 及其仍在运行的命令
                 proCMD.Close();
 
                 listBox_Results.Items.Add(System.DateTime.Now + "\t" + textBox_CMD.Text + "\t" + "手动终止。");
@@ -1443,6 +1454,7 @@ namespace Network_Real_Time_Diagnosis
                 }
                 else if (but_TcPingStart.Text == "TcPing ■")
                 {
+                    Process.Start(new ProcessStartInfo("taskkill.exe", "/F /T /PID " + proCMD.Id) { CreateNoWindow = true, UseShellExecute = false }).WaitForExit();//结束 CMD 及其仍在运行的命令
                     proCMD.Close();
 
                     listBox_Results.Items.Add(System.DateTime.Now + "\t" + "tcping -n " + textBox_PingNum.Text + " " + textBox_Address.Text + " " + textBox_Port.Text + "\t" + "手动终止。");

@@ -55,6 +55,20 @@ namespace Network_Real_Time_Diagnosis.Tests
         }
 
         [Test]
+        public void GroupWithEveryAddressSwitchedOffStartsAndStopsWithNothingPinged()
+        {
+            Group("2", "2", "1", "127.0.0.1");
+            Edit(1, 0, 1);
+
+            Click("button_Monitor");
+            Assert.AreEqual("停止诊断", Get<Button>("button_Monitor").Text);
+            Pump(1500);
+            Click("button_Monitor");
+            Assert.AreEqual("开始诊断", Get<Button>("button_Monitor").Text);
+            Assert.IsFalse(Lines.Any(x => x.Contains("127.0.0.1")));
+        }
+
+        [Test]
         public void FailuresAboveOneAndBelowTheLimitAreGeneral()
         {
             Group("3", "2", "1", "127.0.0.1", "no-such-host.invalid");

@@ -49,18 +49,15 @@ namespace Network_Real_Time_Diagnosis.Tests
         [Test]
         public void NewerVersionIsDownloadedAndTheProgramRestarts()
         {
-            string served = Path.Combine(Folder, "host", "u", "UpData", "NetworkRealTimeDiagnosis");
             string app = Path.Combine(Folder, "app");
-            Directory.CreateDirectory(served);
             Directory.CreateDirectory(app);
-            File.WriteAllBytes(Path.Combine(served, "UpData.txt"), Encoding.GetEncoding("GB2312").GetBytes("版本号=9.9.9.9 文件名=网络实时诊断.exe"));
+            Process host = ServeVersion9999();
             byte[] program = File.ReadAllBytes(Path.Combine(Bin, "网络实时诊断.exe"));
             File.WriteAllBytes(Path.Combine(app, "网络实时诊断.exe"), program);
             File.WriteAllBytes(Path.Combine(served, "网络实时诊断.exe"), program.Concat(new byte[16]).ToArray());
             File.WriteAllText(Path.Combine(served, "更新说明.txt"), "9.9.9.9");
 
             var requests = new List<string>();
-            Process host = Start("mono", Path.Combine(Bin, "WebStandIn.exe") + " " + Path.Combine(Folder, "host") + " 18090", Folder, null);
             host.OutputDataReceived += (s, e) => { lock (requests) requests.Add(e.Data); };
             host.BeginOutputReadLine();
             Process program1 = Start("setsid", "mono 网络实时诊断.exe", app, "http://127.0.0.1:18090");
@@ -82,6 +79,52 @@ namespace Network_Real_Time_Diagnosis.Tests
             {
                 Start("bash", "-c 'kill -KILL -- -" + program1.Id + "'", Folder, null).WaitForExit();//setsid 之后的整个进程组
                 host.Kill();
+            }
+        }
+
+        [Test]
+        public void FailedDownloadOfTheNewerVersionKeepsTheProgram()
+        {
+            File.Copy(Path.Combine(Bin, "网络实时诊断.exe"), Path.Combine(Folder, "网络实时诊断.exe"));
+            Process host = ServeVersion9999();//只有版本文件，没有新程序
+            IWebProxy proxy = WebRequest.DefaultWebProxy;
+            WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:18090");
+            try
+            {
+                WaitFor(() => UpdateHostListens(), 10000, "the update host");
+                Open();
+            }
+            finally
+            {
+                WebRequest.DefaultWebProxy = proxy;
+                host.Kill();
+            }
+
+            Assert.IsTrue(Form.Visible);
+            CollectionAssert.AreEquivalent(new[] { "data.ryx", "网络实时诊断.exe" }, Directory.GetFiles(Folder).Select(Path.GetFileName));
+        }
+
+        string served;
+
+        /// <summary>Serves the test's folder as the update host on port 18090, with an update file naming 9.9.9.9.</summary>
+        Process ServeVersion9999()
+        {
+            served = Path.Combine(Folder, "host", "u", "UpData", "NetworkRealTimeDiagnosis");
+            Directory.CreateDirectory(served);
+            File.WriteAllBytes(Path.Combine(served, "UpData.txt"), Encoding.GetEncoding("GB2312").GetBytes("版本号=9.9.9.9 文件名=网络实时诊断.exe"));
+            return Start("mono", Path.Combine(Bin, "WebStandIn.exe") + " " + Path.Combine(Folder, "host") + " 18090", Folder, null);
+        }
+
+        static bool UpdateHostListens()
+        {
+            try
+            {
+                new System.Net.Sockets.TcpClient("127.0.0.1", 18090).Close();
+                return true;
+            }
+            catch (System.Net.Sockets.SocketException)
+            {
+                return false;
             }
         }
 

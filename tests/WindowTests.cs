@@ -36,6 +36,9 @@ namespace Network_Real_Time_Diagnosis.Tests
 
             ClickCell(2, 0);
             Assert.AreEqual("127.0.0.3", Get<TextBox>("textBox_Address").Text);
+
+            Edit(2, -1, "待填地址");//先填备注的新行
+            StringAssert.EndsWith("地址组=" + Environment.NewLine + "127.0.0.3\t0\t" + Environment.NewLine + "\t0\t待填地址" + Environment.NewLine, DataFile);
         }
 
         [Test]
