@@ -84,6 +84,8 @@ namespace Network_Real_Time_Diagnosis.Stubs
                 byte[] head = Encoding.ASCII.GetBytes("HTTP/1.1 " + status + "\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n");
                 stream.Write(head, 0, head.Length);
                 stream.Write(body, 0, body.Length);
+                client.Client.Shutdown(SocketShutdown.Send);//先只关发送，等对方读完关闭：立即关闭会以 RST 结束连接，对方可能读不到回应
+                client.Client.Poll(5000000, SelectMode.SelectRead);
             }
         }
 

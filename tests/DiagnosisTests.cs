@@ -78,7 +78,7 @@ namespace Network_Real_Time_Diagnosis.Tests
 
             Assert.AreEqual("1", Convert.ToString(Grid[4, 1].Value));
             Assert.IsTrue(Lines.Any(x => x.EndsWith("\tno-such-host.invalid\t网络一般!")));
-            StringAssert.EndsWith(" [!1] [!!0]", Get<NotifyIcon>("notifyIcon_Tray").Text);
+            WaitFor(() => Get<NotifyIcon>("notifyIcon_Tray").Text.EndsWith(" [!1] [!!0]"), 2000, "the tray text, set just after the colour");
         }
 
         [Test]
