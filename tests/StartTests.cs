@@ -54,8 +54,8 @@ namespace Network_Real_Time_Diagnosis.Tests
             Process host = ServeVersion9999();
             byte[] program = File.ReadAllBytes(Path.Combine(Bin, "网络实时诊断.exe"));
             File.WriteAllBytes(Path.Combine(app, "网络实时诊断.exe"), program);
-            File.WriteAllBytes(Path.Combine(served, "网络实时诊断.exe"), program.Concat(new byte[16]).ToArray());
-            File.WriteAllText(Path.Combine(served, "更新说明.txt"), "9.9.9.9");
+            File.WriteAllBytes(Path.Combine(Served, "网络实时诊断.exe"), program.Concat(new byte[16]).ToArray());
+            File.WriteAllText(Path.Combine(Served, "更新说明.txt"), "9.9.9.9");
 
             var requests = new List<string>();
             host.OutputDataReceived += (s, e) => { lock (requests) requests.Add(e.Data); };
@@ -104,14 +104,17 @@ namespace Network_Real_Time_Diagnosis.Tests
             CollectionAssert.AreEquivalent(new[] { "data.ryx", "网络实时诊断.exe" }, Directory.GetFiles(Folder).Select(Path.GetFileName));
         }
 
-        string served;
+        /// <summary>The folder of the program's files on the test's update host.</summary>
+        string Served
+        {
+            get { return Path.Combine(Folder, "host", "u", "UpData", "NetworkRealTimeDiagnosis"); }
+        }
 
         /// <summary>Serves the test's folder as the update host on port 18090, with an update file naming 9.9.9.9.</summary>
         Process ServeVersion9999()
         {
-            served = Path.Combine(Folder, "host", "u", "UpData", "NetworkRealTimeDiagnosis");
-            Directory.CreateDirectory(served);
-            File.WriteAllBytes(Path.Combine(served, "UpData.txt"), Encoding.GetEncoding("GB2312").GetBytes("版本号=9.9.9.9 文件名=网络实时诊断.exe"));
+            Directory.CreateDirectory(Served);
+            File.WriteAllBytes(Path.Combine(Served, "UpData.txt"), Encoding.GetEncoding("GB2312").GetBytes("版本号=9.9.9.9 文件名=网络实时诊断.exe"));
             return Start("mono", Path.Combine(Bin, "WebStandIn.exe") + " " + Path.Combine(Folder, "host") + " 18090", Folder, null);
         }
 
